@@ -28,10 +28,10 @@ static class Program {
 			Console.WriteLine("  emitters on: " + Names(o => o.particleSystem && o.particleSystem.enableEmission));
 			Console.WriteLine("  detached: " + Names(o => o.rigidbody && !o.rigidbody.isKinematic && o != rocket.gameObject));
 		}
+		Renderer station = GameObject.Find("Station").renderer;
 		string sky = null;
 		for (int frame = 0; Application.loadedLevelName == "main01" && frame < 5000; frame++) {
-			Material station = GameObject.Find("Station").renderer.sharedMaterial;
-			if (station.name != sky) Console.WriteLine("  sky: " + (sky = station.name));
+			if (station.sharedMaterial.name != sky) Console.WriteLine("  sky: " + (sky = station.sharedMaterial.name));
 			if (frame % 250 == 0) Console.WriteLine("  height " + rocket.transform.position.y.ToString("F0") + ", speed " + rocket.velocity.y.ToString("F1"));
 			Host.Frames(1);
 		}

@@ -7,7 +7,7 @@ namespace UnityEngine {
 
 		// True when the current event is a mouse-up inside rect.
 		public static bool Button (Rect rect, string text, GUIStyle style) {
-			drawn.Add((rect, text, style));
+			Box(rect, text, style);
 			return Event.current.type == EventType.MouseUp && rect.Contains(Event.current.mousePosition);
 		}
 

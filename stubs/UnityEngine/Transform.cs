@@ -33,7 +33,10 @@ namespace UnityEngine {
 		}
 
 		public Vector3 eulerAngles {
-			get { return Quaternion.Angles(rotation * Vector3.right, up, rotation * Vector3.forward); }
+			get {
+				Quaternion q = rotation;
+				return Quaternion.Angles(q * Vector3.right, q * Vector3.up, q * Vector3.forward);
+			}
 			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
 		}
 
