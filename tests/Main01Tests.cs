@@ -111,9 +111,10 @@ public class Main01Tests : Scene {
 	}
 
 	[Fact]
-	public void CameraTurnsTowardsTheRocket () {
+	public void CameraFollowsAndTurnsTowardsTheRocket () {
 		Transform camera = Find("CameraObject").transform;
-		Host.Frames(60);
+		Host.Frames(120);
+		Near(Find("rocketroot").transform.TransformPoint(0, 3, -3), camera.position, 0.001f);
 		Near(Towards(camera, Find("rocketroot").transform), Facing(camera), 0.001f);
 	}
 }

@@ -11,6 +11,7 @@ public class SmoothFollow2 : MonoBehaviour {
 	void Update () {
 		
 		Vector3 wantedPosition = target.TransformPoint(0, height, -distance);
+		transform.position = Vector3.Lerp (transform.position, wantedPosition, Time.deltaTime * damping);
 		
 		if (smoothRotation) {
 			Quaternion wantedRotation = Quaternion.LookRotation(target.position - transform.position, target.up);
