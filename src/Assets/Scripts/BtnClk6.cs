@@ -42,7 +42,6 @@ public class BtnClk6 : MonoBehaviour {
 		mode = 50;
 		cnt1 = 0;
 		target = GameObject.Find("car");
-		Vector3 position1 = GameObject.Find("Main Camera").transform.position;
 		GameObject.Find("ctrl1").transform.position = new Vector3(0.4665f, yy0, 0);
 		GameObject.Find("ctrl2").transform.position = new Vector3(-0.4665f, yy0, 0);
 		ctrl = GameObject.Find("ctrl");
@@ -121,7 +120,6 @@ public class BtnClk6 : MonoBehaviour {
 		
 		float y = box1.transform.position.y - box2.transform.position.y;
 		target.transform.position = posc; 
-		float yy = target.transform.position.y - box1.transform.position.y;
 		target.transform.eulerAngles = new Vector3(target.transform.eulerAngles.x, target.transform.eulerAngles.y, y*50f);
 	}
 	
@@ -137,8 +135,6 @@ public class BtnClk6 : MonoBehaviour {
 		int btnwidth = 60;
 		int btnheight = 60;
 		int basey = Screen.height-btnheight*4-10;
-		
-		Vector3 vvv = this.transform.position;
 		
 		Rect rcframe1 = new Rect(10+btnwidth-5,basey+btnheight,btnwidth+10,btnheight);
 		Rect rctext1  = new Rect(15+btnwidth-5, basey+btnheight+10, btnwidth+10, btnheight);

@@ -120,8 +120,7 @@ public class BuildingClass : MonoBehaviour {
 		if ( mode > 0 ){
 			
 			if(mode>=3){
-				Vector3 pp = rocket.transform.position;
-				if ( pp.y > 1000 ){
+				if ( rocket.transform.position.y > 1000 ){
 					timer += Time.deltaTime;
 					if ( timer > 15 ){
 						Application.LoadLevel("main02");
@@ -129,8 +128,7 @@ public class BuildingClass : MonoBehaviour {
 				}
 			}
 			
-			Vector3 rv = rocket.rigidbody.velocity;
-			if ( rv.y < 1000 ){
+			if ( rocket.rigidbody.velocity.y < 1000 ){
 				rocket.rigidbody.AddForce(new Vector3(0f,accel,0f), ForceMode.Acceleration);
 			}
 		
@@ -138,53 +136,44 @@ public class BuildingClass : MonoBehaviour {
 				ring.particleSystem.enableEmission = false;
 			}
 			if ( !dr.rigidbody.isKinematic ){
-				Vector3 pos = dr.transform.position;
-				if ( pos.y < 0 ){
+				if ( dr.transform.position.y < 0 ){
 					dr.rigidbody.velocity = Vector3.zero;
 					dr.rigidbody.angularVelocity = Vector3.zero;
 				}
 			}
 			if ( !dl.rigidbody.isKinematic ){
-				Vector3 pos = dl.transform.position;
-				if ( pos.y < 0 ){
+				if ( dl.transform.position.y < 0 ){
 					dl.rigidbody.velocity = Vector3.zero;
 					dl.rigidbody.angularVelocity = Vector3.zero;
 				}
 			}
 			if ( !main01center.rigidbody.isKinematic ){
-				Vector3 pos = main01center.transform.position;
-				if ( pos.y < 0 ){
+				if ( main01center.transform.position.y < 0 ){
 					main01center.rigidbody.velocity = Vector3.zero;
 					main01center.rigidbody.angularVelocity = Vector3.zero;
 				}
 			}
 			
-			Vector3 hrv = hose1r.transform.eulerAngles;
-			if ( hrv.z >= 10f ){
+			if ( hose1r.transform.eulerAngles.z >= 10f ){
 				hose1r.transform.Rotate(new Vector3(0,0,1),-0.3f);
 			}
 			
-			Vector3 hrv2 = hose2r.transform.eulerAngles;
-			if ( hrv2.z >= 10f ){
+			if ( hose2r.transform.eulerAngles.z >= 10f ){
 				hose2r.transform.Rotate(new Vector3(0,0,1),-0.3f);
 			}
-			Vector3 hrv3 = hose3r.transform.eulerAngles;
-			if ( hrv3.z >= 10f ){
+			if ( hose3r.transform.eulerAngles.z >= 10f ){
 				hose3r.transform.Rotate(new Vector3(0,0,1),-0.3f);
 			}
 			
-			Vector3 hlv = hose2l.transform.eulerAngles;
-			if ( hlv.z >= 10f ){
+			if ( hose2l.transform.eulerAngles.z >= 10f ){
 				hose2l.transform.Rotate(new Vector3(0,0,1),-0.3f);
 			}
-			Vector3 hlv3 = hose3l.transform.eulerAngles;
-			if ( hlv3.z >= 10f ){
+			if ( hose3l.transform.eulerAngles.z >= 10f ){
 				hose3l.transform.Rotate(new Vector3(0,0,1),-0.3f);
 			}
 		}
 			
-		Vector3 cp = cameramain.transform.position;
-		if ( cp.y < 300 ) {
+		if ( cameramain.transform.position.y < 300 ) {
 			if ( station.renderer.sharedMaterial != stationmat ) {
 				station.renderer.sharedMaterial = stationmat;
 				plane.transform.position = new Vector3(0,-100,0);

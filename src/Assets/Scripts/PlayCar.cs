@@ -23,12 +23,10 @@ public class PlayCar : MonoBehaviour {
 		Debug.Log(rigidbody.velocity);
 		
 		float f = 10;
-		Vector3 v = rigidbody.velocity;
-		if(v.magnitude < 5){
+		if(rigidbody.velocity.magnitude < 5){
 			f = 20;
 		}
-		Vector3 v2 = rigidbody.velocity;
-		if(v2.magnitude < 3){
+		if(rigidbody.velocity.magnitude < 3){
 			f = 100f;
 		}
 		if ( rigidbody.velocity.magnitude < 1 ){
