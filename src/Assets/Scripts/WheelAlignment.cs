@@ -23,7 +23,7 @@ public class WheelAlignment : MonoBehaviour {
 
         transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler( 0f, 90f + CorrespondingCollider.steerAngle, RotationValue );
         
-        RotationValue += CorrespondingCollider.rpm * (6) * Time.deltaTime;
+        RotationValue += CorrespondingCollider.rpm * 6 * Time.deltaTime;
         //GetGeundHit함수는 타이어 아래에 있는 Collider과 ContactPoint에 대한 정보를 WheelHit Data 구조체를 반도록 한다.
         //마찰력에 대한 정보를 Slip에 담는다. 
         WheelHit GroundHit;
