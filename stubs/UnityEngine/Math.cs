@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
-		internal static readonly Vector3 right = new Vector3(1, 0, 0), up = new Vector3(0, 1, 0), forward = new Vector3(0, 0, 1);
+		public static readonly Vector3 right = new Vector3(1, 0, 0), up = new Vector3(0, 1, 0), forward = new Vector3(0, 0, 1);
 
 		public Vector3 (float x, float y, float z) {
 			this.x = x;

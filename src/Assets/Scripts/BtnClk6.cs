@@ -32,7 +32,7 @@ public class BtnClk6 : MonoBehaviour {
 	GameObject ctrl;
 	CharacterController box1;
 	CharacterController box2;
-	private Vector3 movedir = new Vector3 (0f, 0f, 1f);
+	private Vector3 movedir = Vector3.forward;
 	
 // Use this for initialization
 	void Start () {
@@ -45,7 +45,7 @@ public class BtnClk6 : MonoBehaviour {
 		GameObject.Find("ctrl1").transform.position = new Vector3(0.4665f, yy0, 0);
 		GameObject.Find("ctrl2").transform.position = new Vector3(-0.4665f, yy0, 0);
 		ctrl = GameObject.Find("ctrl");
-		ctrl.transform.eulerAngles = new Vector3(0f,0f,0f);
+		ctrl.transform.eulerAngles = Vector3.zero;
 		target.transform.position = new Vector3(0f, yy0, 0f);
 		box1 = GameObject.Find("ctrl1").GetComponent<CharacterController>();
 		box2 = GameObject.Find("ctrl2").GetComponent<CharacterController>();

@@ -155,21 +155,21 @@ public class BuildingClass : MonoBehaviour {
 			}
 			
 			if ( hose1r.transform.eulerAngles.z >= 10f ){
-				hose1r.transform.Rotate(new Vector3(0,0,1),-0.3f);
+				hose1r.transform.Rotate(Vector3.forward,-0.3f);
 			}
 			
 			if ( hose2r.transform.eulerAngles.z >= 10f ){
-				hose2r.transform.Rotate(new Vector3(0,0,1),-0.3f);
+				hose2r.transform.Rotate(Vector3.forward,-0.3f);
 			}
 			if ( hose3r.transform.eulerAngles.z >= 10f ){
-				hose3r.transform.Rotate(new Vector3(0,0,1),-0.3f);
+				hose3r.transform.Rotate(Vector3.forward,-0.3f);
 			}
 			
 			if ( hose2l.transform.eulerAngles.z >= 10f ){
-				hose2l.transform.Rotate(new Vector3(0,0,1),-0.3f);
+				hose2l.transform.Rotate(Vector3.forward,-0.3f);
 			}
 			if ( hose3l.transform.eulerAngles.z >= 10f ){
-				hose3l.transform.Rotate(new Vector3(0,0,1),-0.3f);
+				hose3l.transform.Rotate(Vector3.forward,-0.3f);
 			}
 		}
 			
